@@ -986,9 +986,9 @@ public class OyuncuUI : MonoBehaviour {
 		
 		if (sahneAdi == "Realm1")
 		{
-			Vector3 suAnkiKonum = new Vector3( PlayerPrefs.GetFloat("OyuncuKonumuX_2",-885.82f),
-			                                  PlayerPrefs.GetFloat("OyuncuKonumuY_2",21.73666f),
-			                                  PlayerPrefs.GetFloat("OyuncuKonumuZ_2",926.75f));
+			Vector3 suAnkiKonum = new Vector3( PlayerPrefs.GetFloat("OyuncuKonumuX",-885.82f),
+			                                  PlayerPrefs.GetFloat("OyuncuKonumuY",21.73666f),
+			                                  PlayerPrefs.GetFloat("OyuncuKonumuZ",926.75f));
 			if ( suAnkiCheckPointColliderSirasi == 1){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_1.Length; j++){
