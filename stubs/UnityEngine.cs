@@ -63,7 +63,9 @@ public class GameObject : Object {
 	public AudioSource audio => GetComponent<AudioSource>();
 
 	public void SetActive(bool value) { activeSelf = value; }
-	public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
+	public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+	public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
+	public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 	public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 	public Component AddComponent(Type type) {
