@@ -42,7 +42,7 @@ public class Object {
 	}
 
 	public static T FindObjectOfType<T>() where T : Object {
-		return Engine.Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+		return Engine.ActiveComponents<T>().FirstOrDefault();
 	}
 }
 
@@ -344,8 +344,12 @@ public static class Engine {
 		click = null;
 	}
 
+	internal static IEnumerable<T> ActiveComponents<T>() {
+		return Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>();
+	}
+
 	static List<MonoBehaviour> Running() {
-		return Objects().Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+		return ActiveComponents<MonoBehaviour>().Where(b => b.enabled).ToList();
 	}
 
 	static void Call(MonoBehaviour b, string method) {
