@@ -93,17 +93,14 @@ public static class Scenes {
 			if (alan.GetValue(ui) == null && typeof(Component).IsAssignableFrom(alan.FieldType)) {
 				GameObject o = Obj(alan.Name, Array.IndexOf(olumMenusu, alan.Name) >= 0 ? olumMenusuPaneli : oyunPaneli);
 				Behaviour b = (Behaviour)o.AddComponent(alan.FieldType);
-				b.enabled = !mesajlar.ContainsKey(alan.Name);
+				b.enabled = !mesajlar.TryGetValue(alan.Name, out string mesaj);
+				if (b is Text metin && mesaj != null) {
+					metin.text = mesaj;
+				}
 				alan.SetValue(ui, b);
 			}
 		}
 		ui.olunceCikanYazi.text = "You died";
-		foreach (KeyValuePair<string, string> mesaj in mesajlar) {
-			Text metin = GameObject.Find(mesaj.Key).GetComponent<Text>();
-			if (metin != null) {
-				metin.text = mesaj.Value;
-			}
-		}
 		ui.PotBittiHatirlatmaText.gameObject.AddComponent<XTweenColor>().enabled = false;
 		ui.UpgradeHatirlatmaText.gameObject.AddComponent<XTweenColor>().enabled = false;
 		foreach (Image dugme in new[] { ui.SkillSecmeButonuYanipSonme, ui.StatButonuYanipSonme, ui.GenelMenuButonuYanipSonme, ui.BuyuluMarketYanipSonme }) {
