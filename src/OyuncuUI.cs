@@ -655,8 +655,8 @@ public class OyuncuUI : MonoBehaviour {
 			if (InputManager.GetButtonDown("btnHealPotion")){
 			canButonunaBasildiMi = true;
 				
-			// The heal potion can be used when the player is below maximum or a companion is more
-			// than 1 below its maximum. The one-point margin keeps a nearly full companion from
+			// The heal potion can be used when the player is below maximum or a companion with the player is
+			// more than 1 below its maximum. The one-point margin keeps a nearly full companion from
 			// consuming a potion.
 			bool evetMi = false;
 			if (OyuncuCani < OyuncuAzamiCani){
@@ -665,7 +665,7 @@ public class OyuncuUI : MonoBehaviour {
 				for (int j = 0; j < oyuncuMekanikleriUI.yoldaslar.Length; j++){
 					if (oyuncuMekanikleriUI.yoldaslar[j] != null){
 						Yoldas suAnkiYoldasYoldasScripti = oyuncuMekanikleriUI.yoldaslar[j].GetComponent<Yoldas>();
-						if (suAnkiYoldasYoldasScripti.yoldasCani < suAnkiYoldasYoldasScripti.yoldasAzamiCani - 1){
+						if (suAnkiYoldasYoldasScripti.oyuncuylaBirlikteMi && suAnkiYoldasYoldasScripti.yoldasCani < suAnkiYoldasYoldasScripti.yoldasAzamiCani - 1){
 							evetMi = true;
 						}
 					}
