@@ -980,8 +980,8 @@ public class OyuncuUI : MonoBehaviour {
 	/// </summary>
 	Vector3 KonumBelirle(){
 		
-		Vector3 evethis = Vector3.zero;
-		float hold = 10000f;
+		Vector3 enYakinNokta = Vector3.zero;
+		float enKisaMesafe = 10000f;
 		
 		
 		if (sahneAdi == "Realm1")
@@ -992,47 +992,47 @@ public class OyuncuUI : MonoBehaviour {
 			if ( suAnkiCheckPointColliderSirasi == 1){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_1.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]);
-						evethis = CheckPointNoktalari_1[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]);
+						enYakinNokta = CheckPointNoktalari_1[j];
 					}
 				}
 
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( suAnkiCheckPointColliderSirasi == 2){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_2.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]);
-						evethis = CheckPointNoktalari_2[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]);
+						enYakinNokta = CheckPointNoktalari_2[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( suAnkiCheckPointColliderSirasi == 3){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_3.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]);
-						evethis = CheckPointNoktalari_3[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]);
+						enYakinNokta = CheckPointNoktalari_3[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( suAnkiCheckPointColliderSirasi == 4){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_4.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]);
-						evethis = CheckPointNoktalari_4[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]);
+						enYakinNokta = CheckPointNoktalari_4[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 			}
 			
 			return new Vector3(-816f, 17f, 813f);
@@ -1048,46 +1048,46 @@ public class OyuncuUI : MonoBehaviour {
 			if ( PlayerPrefs.GetInt("CheckPointColliderSirasi_2",0) == 1){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_1.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]);
-						evethis = CheckPointNoktalari_1[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_1[j]);
+						enYakinNokta = CheckPointNoktalari_1[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( PlayerPrefs.GetInt("CheckPointColliderSirasi_2",0) == 2){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_2.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]);
-						evethis = CheckPointNoktalari_2[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_2[j]);
+						enYakinNokta = CheckPointNoktalari_2[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( PlayerPrefs.GetInt("CheckPointColliderSirasi_2",0) == 3){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_3.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]);
-						evethis = CheckPointNoktalari_3[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_3[j]);
+						enYakinNokta = CheckPointNoktalari_3[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 				
 			} else if ( PlayerPrefs.GetInt("CheckPointColliderSirasi_2",0) == 4){
 				
 				for (int j = 0 ; j < CheckPointNoktalari_4.Length; j++){
-					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]) < hold){
-						hold = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]);
-						evethis = CheckPointNoktalari_4[j];
+					if (Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]) < enKisaMesafe){
+						enKisaMesafe = Vector3.Distance(suAnkiKonum,CheckPointNoktalari_4[j]);
+						enYakinNokta = CheckPointNoktalari_4[j];
 					}
 				}
 				
-				return evethis;
+				return enYakinNokta;
 			}
 			
 			return new Vector3(-549.74f,23.751f,223.45f);
