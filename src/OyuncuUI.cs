@@ -599,7 +599,7 @@ public class OyuncuUI : MonoBehaviour {
 					
 				}
 		}
-			// 123.1 Mana potion kutusu;
+			// Mana potion kutusu;
 			if (InputManager.GetButtonDown("btnManaPotion")){
 			manaButonunaBasildiMi = true;
 			// A mana potion needs mana below maximum, a potion left and no cooldown running. It
@@ -651,7 +651,7 @@ public class OyuncuUI : MonoBehaviour {
 			}
 		}
 			
-			// 123.2 Health potion...
+			// Health potion...
 			if (InputManager.GetButtonDown("btnHealPotion")){
 			canButonunaBasildiMi = true;
 				
@@ -738,7 +738,7 @@ public class OyuncuUI : MonoBehaviour {
 			evetMi = false;
 		}
 			
-			// 123.3 Pot bitti hatirlatmasi
+			// Pot bitti hatirlatmasi
 			if (potBittiHatirlatilsinMi){
 				// The potion reminder ends when the magic store button is pressed or after 10
 				// unscaled seconds.
@@ -772,7 +772,6 @@ public class OyuncuUI : MonoBehaviour {
 				StartCoroutine(CanYenilemeButonu());
 			}
 
-			// 123.4
 			if (OyuncuCani < OyuncuAzamiCani) {
 				OyuncuCani += Time.deltaTime * canYenilemeKatsayisi;
 			}
