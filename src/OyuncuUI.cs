@@ -658,21 +658,21 @@ public class OyuncuUI : MonoBehaviour {
 			// The heal potion can be used when the player is below maximum or a companion with the player is
 			// more than 1 below its maximum. The one-point margin keeps a nearly full companion from
 			// consuming a potion.
-			bool evetMi = false;
+			bool canPotuGerekliMi = false;
 			if (OyuncuCani < OyuncuAzamiCani){
-				evetMi = true;
+				canPotuGerekliMi = true;
 			} else {
 				for (int j = 0; j < oyuncuMekanikleriUI.yoldaslar.Length; j++){
 					if (oyuncuMekanikleriUI.yoldaslar[j] != null){
 						Yoldas suAnkiYoldasYoldasScripti = oyuncuMekanikleriUI.yoldaslar[j].GetComponent<Yoldas>();
 						if (suAnkiYoldasYoldasScripti.oyuncuylaBirlikteMi && suAnkiYoldasYoldasScripti.yoldasCani < suAnkiYoldasYoldasScripti.yoldasAzamiCani - 1){
-							evetMi = true;
+							canPotuGerekliMi = true;
 						}
 					}
 				}
 			}
 				
-			if (evetMi){
+			if (canPotuGerekliMi){
 				if (healPotMiktari > 0){
 						if (!healPotCdDeMi) {
 							// Efekt
@@ -735,7 +735,7 @@ public class OyuncuUI : MonoBehaviour {
 					StartCoroutine(CanZatenDolu());
 			}
 			
-			evetMi = false;
+			canPotuGerekliMi = false;
 		}
 			
 			// Pot bitti hatirlatmasi
